@@ -714,8 +714,6 @@ namespace DLLTest
 				bBitmap == true &&
 				QR.GetBMP != null)
 			{
-				IDataObject data = Clipboard.GetDataObject();
-				string[] formats = data.GetFormats();
 				// Passing true keeps the image on the clipboard after the program exits.
 				Clipboard.SetDataObject( (Image)QR.GetBMP , true ) ;
 				MessageBox.Show("クリップボードにコピーしました。");
