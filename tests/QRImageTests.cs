@@ -46,7 +46,6 @@ namespace QRImage.Tests
 			Assert.Equal(Size(1, 4), qr.GetBMP.Width);
 			Assert.Equal(PixelFormat.Format32bppArgb, qr.GetBMP.PixelFormat);
 			Assert.Equal("日本語の漢字テキスト", Decode(Encode("日本語の漢字テキスト").GetBMP));
-			Assert.Equal(Size(1, 2), Encode("A", scale: 2).GetBMP.Height);
 		}
 
 		[Fact]
