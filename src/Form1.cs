@@ -657,12 +657,8 @@ namespace DLLTest
 			}
 
 			// The picture box and the clipboard button only use the bitmap when this flag is set.
-			// Here it is set only in no-file mode; after a file is written, the box is cleared to
-			// white.
-			if(NoFileCheck.Checked == false)
-				bBitmap = false;
-			else
-				bBitmap = true;
+			// It is set whether or not a file was written.
+			bBitmap = true;
 			QRImage.Refresh();
 			MessageBox.Show("処理を終了しました。");
 		}

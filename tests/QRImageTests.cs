@@ -1,7 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using DLLTest;
 using QR_Encode_Class;
 using Xunit;
@@ -36,6 +39,49 @@ namespace QRImage.Tests
 				Assert.Equal("QRコード作成　QRImage Ver 1.2", form.Text);
 				Assert.Equal(16, form.Icon.Width);
 			}
+		}
+
+		[Fact]
+		public void FileOutputKeepsTheCodeForPreviewAndClipboard()
+		{
+			string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".png");
+			using( Form1 form = new Form1() )
+			{
+				form.Show();
+				BindingFlags flags = BindingFlags.Instance | BindingFlags.NonPublic;
+				((TextBox)typeof(Form1).GetField("QRTextBox", flags).GetValue(form)).Text = "file mode";
+				// The save dialog gets the file name and each message box is closed, as a user would.
+				// Mono's message box keeps its text in msgbox_text.
+				List<string> messages = new List<string>();
+				Timer timer = new Timer();
+				timer.Interval = 300;
+				timer.Tick += (s, e) =>
+				{
+					Form dialog = Application.OpenForms[Application.OpenForms.Count - 1];
+					if( dialog == form )
+						return;
+					FieldInfo text = dialog.GetType().GetField("msgbox_text", flags);
+					if( text != null )
+						messages.Add((string)text.GetValue(dialog));
+					else
+						dialog.ActiveControl.Text = file;
+					dialog.AcceptButton.PerformClick();
+				};
+				timer.Start();
+				typeof(Form1).GetMethod("ExeButton_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
+				using( Bitmap saved = new Bitmap(file) )
+					Assert.Equal("file mode", Decode(saved));
+
+				PictureBox box = (PictureBox)typeof(Form1).GetField("QRImage", flags).GetValue(form);
+				Bitmap preview = new Bitmap(box.Width, box.Height);
+				box.DrawToBitmap(preview, new Rectangle(0, 0, box.Width, box.Height));
+				Assert.Equal("file mode", Decode(preview));
+
+				typeof(Form1).GetMethod("ClipbordButton_Click", flags).Invoke(form, new object[] { null, EventArgs.Empty });
+				timer.Stop();
+				Assert.Equal(new[] { "処理を終了しました。", "クリップボードにコピーしました。" }, messages);
+			}
+			File.Delete(file);
 		}
 
 		[Fact]
