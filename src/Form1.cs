@@ -96,8 +96,8 @@ namespace DLLTest
 
 			FrontColorView.BackColor = frontColor;
 			BackColorView.BackColor = backColor;
-			fgAlphaUpDown.Value = (Decimal)(0);
-			bgAlphaUpDown.Value = (Decimal)(0);
+			fgAlphaUpDown.Value = 0;
+			bgAlphaUpDown.Value = 0;
 
 		}
 
@@ -643,8 +643,8 @@ namespace DLLTest
 				QRTextBox.Text,
 				filename,
 				onbitCheckBox.Checked,
-				Convert.ToByte((int)(255 - fgAlphaUpDown.Value)),
-				Convert.ToByte((int)(255 - bgAlphaUpDown.Value))
+				Convert.ToByte(255 - fgAlphaUpDown.Value),
+				Convert.ToByte(255 - bgAlphaUpDown.Value)
 				);
 
 			// A negative return is an error code that is shown to the user. The flag is cleared
@@ -692,7 +692,7 @@ namespace DLLTest
 					// The bitmap is stretched to the full size of the box, whatever its pixel size
 					// is.
 					if( bBitmap == true && QR.GetBMP != null )//作成済　Bitmap
-						g.DrawImage( (Image)QR.GetBMP , 0 , 0 , QRImage.Width , QRImage.Height );
+						g.DrawImage( QR.GetBMP , 0 , 0 , QRImage.Width , QRImage.Height );
 					else
 						g.Clear(Color.White);
 				}
@@ -711,7 +711,7 @@ namespace DLLTest
 				QR.GetBMP != null)
 			{
 				// Passing true keeps the image on the clipboard after the program exits.
-				Clipboard.SetDataObject( (Image)QR.GetBMP , true ) ;
+				Clipboard.SetDataObject( QR.GetBMP , true ) ;
 				MessageBox.Show("クリップボードにコピーしました。");
 			}
 			else
