@@ -33,7 +33,7 @@ namespace DLLTest
 		private System.ComponentModel.Container components = null;
 
 		/// <summary>
-		/// QR_Enocode オブジェクト
+		/// QR_Encode オブジェクト
 		/// </summary>
 		private QR_Encode QR;
 		private System.Windows.Forms.PictureBox pictureBox1;
